@@ -103,7 +103,7 @@ public class AnimatorBehaviour : StateMachineBehaviour
 			// Assigns a fixed -60 rather than subtracting, so the previous stamina is discarded.
 			EnemyScripting.instance.EStamina = -60f;
 		}
-		if (currentAnimation == "isPS22")
+		if (currentAnimation == "isPS2")
 		{
 			animator.SetBool("isPS2", true);
 		}
