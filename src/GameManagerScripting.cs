@@ -384,6 +384,7 @@ public class GameManagerScripting : MonoBehaviour {
 	public void Revive(){
 
 		isFail = false;
+		OneTimeRevive = true;
 
 		// A revived player comes back with half of the total health.
 		PlayerScripting.instance.CHealth = (PlayerScripting.instance.THealth / 2);
