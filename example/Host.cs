@@ -136,7 +136,10 @@ public static class Host
             ["names"] = $"{gm.PlayerName.text} ({gm.PlayerFlag.sprite?.name}) vs {gm.EnemyName.text} ({gm.EnemyFlag.sprite?.name})",
             ["VS bars"] = $"{Num(gm.PStaminaVS.fillAmount)} {Num(gm.PDefenseVS.fillAmount)} {Num(gm.PPowerVS.fillAmount)}"
                 + $" vs {Num(gm.EStaminaVS.fillAmount)} {Num(gm.EDefenseVS.fillAmount)} {Num(gm.EPowerVS.fillAmount)}",
-            ["entrance"] = $"player {Active(gm.PlayerEntrance)} enemy {Active(gm.EnemyEntrance)}",
+            ["entrance"] = $"player {Active(gm.PlayerEntrance)} enemy {Active(gm.EnemyEntrance)}, facing "
+                + (EntranceScripting.instance == null ? "-" : Num(EntranceScripting.instance.transform.eulerAngles.y)),
+            ["crowd"] = string.Join(" ", Engine.objects.Where(o => o.activeInHierarchy && o.GetComponent<CrowdScripting>() != null)
+                .Select(o => o.GetComponent<Animator>().GetInteger("randomint"))),
             ["in the ring"] = $"player {Active(gm.PlayerFight)} enemy {Active(gm.EnemyFight)}",
             ["fail camera"] = gm.FailCam.GetComponent<Camera>().enabled ? "on" : "off",
             ["sounds"] = string.Join(" ", Scenes.Sounds.Where(s => s.isPlaying).Select(s => s.gameObject.name))

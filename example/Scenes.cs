@@ -1,5 +1,6 @@
 // Scene 0 (main menu) and scene 1 (fight) as the Unity player would load them: the objects that the
 // scripts use, with the fields that the scenes set. Sprites and effects are blank placeholders.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -179,7 +180,9 @@ public static class Scenes
 
         gm.EntranceCamP = Panel("EntranceCamP", true);
         gm.EntranceCamP.tag = "EntranceCam";
+        gm.EntranceCamP.transform.position = new Vector3(-4, 0, -4);
         gm.EntranceCamE = Go("EntranceCamE", null, false, "EntranceCam");
+        gm.EntranceCamE.transform.position = new Vector3(4, 0, -4);
         Panels.Add(gm.EntranceCamE);
         gm.MainCam = Panel("MainCam");
         gm.MainCam.AddComponent<Camera>();
@@ -204,7 +207,8 @@ public static class Scenes
         gm.Victory = Sound("Victory");
         gm.CoinSound = Sound("CoinSound");
 
-        Go("ExitCollider", null, true, "ExitCollider").AddComponent<Collider>();
+        var exit = Go("ExitCollider", null, true, "ExitCollider").AddComponent<Collider>();
+        var entrance = Controller(new[] { State("Ecam", 1.5f, "Walk", null, AB("Ecam")), State("Walk", 2f, "Stand", Touch(exit)), State("Stand", 0, null, null) });
         gm.PlayerEntrance = Go("PlayerEntrance");
         gm.EnemyEntrance = Go("EnemyEntrance");
         gm.PlayerFight = Go("PlayerFight");
@@ -214,8 +218,8 @@ public static class Scenes
         {
             if (i < 7)
             {
-                Fighter("PlayerEntrance", i, gm.PlayerEntrance).AddComponent<EntranceScripting>();
-                var player = Fighter("PlayerFight", i, gm.PlayerFight, "Player").AddComponent<PlayerScripting>();
+                Fighter("PlayerEntrance", i, gm.PlayerEntrance, entrance).AddComponent<EntranceScripting>();
+                var player = Fighter("PlayerFight", i, gm.PlayerFight, PlayerController, "Player").AddComponent<PlayerScripting>();
                 player.HitEffect = hitEffect;
                 player.UltHitEffect = ultHitEffect;
                 player.HitEffectPos = Go("PlayerHitPos", player.gameObject);
@@ -224,8 +228,8 @@ public static class Scenes
                 player.PCurrPos = Go("PCurrPos");
                 player.PCurrPos.transform.position = new Vector3(-1, 0, 0);
             }
-            Fighter("EnemyEntrance", i, gm.EnemyEntrance).AddComponent<EntranceScripting>().isEnemy = true;
-            var enemy = Fighter("EnemyFight", i, gm.EnemyFight, "Enemy").AddComponent<EnemyScripting>();
+            Fighter("EnemyEntrance", i, gm.EnemyEntrance, entrance).AddComponent<EntranceScripting>().isEnemy = true;
+            var enemy = Fighter("EnemyFight", i, gm.EnemyFight, EnemyController, "Enemy").AddComponent<EnemyScripting>();
             enemy.HitEffect = hitEffect;
             enemy.UltHitEffect = ultHitEffect;
             enemy.HitEffectrPos = Go("EnemyHitPos", enemy.gameObject);
@@ -241,7 +245,7 @@ public static class Scenes
         {
             foreach (var crowd in new[] { gm.EntranceCrowd, gm.RingCrowd })
             {
-                var fan = Fighter("Fan", i, crowd);
+                var fan = Fighter("Fan", i, crowd, null);
                 fan.SetActive(true);
                 fan.AddComponent<CrowdScripting>().AnimValue = i;
             }
@@ -255,7 +259,7 @@ public static class Scenes
         Gate(gm.K2B, "HK");
         Gate(gm.PSB, "PS");
         Gate(gm.Canvas, "KJ", "Dodge", "Pause");
-        Gate(gm.MissionPausePanel, "Resume", "Home", "Retry");
+        Gate(gm.MissionPausePanel, "Resume", "Home");
         Gate(gm.RevivePanel, "Revive", "DontRevive");
         Gate(gm.MissionFailPanel, "Home", "Retry", "MoreGames");
         Gate(gm.MissionCompletepanel, "Next", "Home", "Retry", "MoreGames");
@@ -268,10 +272,87 @@ public static class Scenes
         return o;
     }
 
-    static GameObject Fighter(string name, int index, GameObject parent, string tag = "Untagged")
+    static GameObject Fighter(string name, int index, GameObject parent, AnimatorController controller, string tag = "Untagged")
     {
         var o = Go(name + index, parent, false, tag);
-        o.AddComponent<Animator>();
+        o.AddComponent<Animator>().runtimeAnimatorController = controller;
         return o;
     }
+
+    // The animator controllers of the fighters, as tables: each state with its length in seconds (0
+    // holds, below 0 holds until a transition from it), the state after it, the contact it makes at
+    // its end, and its AnimatorBehaviour / AB2 instances; then the parameters that lead to the states.
+
+    static AnimatorBehaviour AB(string name) => new AnimatorBehaviour { currentAnimation = name };
+
+    static AB2 Ab2(string name) => new AB2 { currentAnimation = name };
+
+    /// <summary>A blow that reaches the other fighter: its OnCollisionEnter with this fighter.</summary>
+    static Action<Animator> Hit(Func<MonoBehaviour> other) => a => other().gameObject.SendMessage("OnCollisionEnter", new Collision(a.gameObject));
+
+    /// <summary>The end of an entrance walk: this fighter's OnTriggerEnter with the exit collider.</summary>
+    static Action<Animator> Touch(Collider exit) => a => a.gameObject.SendMessage("OnTriggerEnter", exit);
+
+    static AnimatorState State(string name, float length, string next, Action<Animator> atEnd, params StateMachineBehaviour[] behaviours) =>
+        new AnimatorState(name, length, next, atEnd, behaviours);
+
+    static AnimatorController Controller(AnimatorState[] states, params (string, string, string)[] transitions)
+    {
+        var c = new AnimatorController();
+        c.states.AddRange(states);
+        c.transitions.AddRange(transitions);
+        return c;
+    }
+
+    static readonly Action<Animator> HitEnemy = Hit(() => EnemyScripting.instance), HitPlayer = Hit(() => PlayerScripting.instance);
+
+    static readonly AnimatorController PlayerController = Controller(new[]
+        {
+            State("Idle", 0f, null, null),
+            State("Punch1", 0.5f, null, HitEnemy, AB("Pcombo")),
+            State("Punch2", 0.6f, null, HitEnemy, AB("Pcombo")),
+            State("Kick1", 0.6f, null, HitEnemy, AB("Pcombo"), AB("PK")),
+            State("Kick2", 0.7f, null, HitEnemy, AB("Pcombo"), Ab2("PK")),
+            State("RoundKick", 0.5f, null, null),
+            State("Dodge", 0.5f, null, null),
+            State("Ulti", 2.5f, null, HitEnemy, AB("Ulti")),
+            State("Ulti2", 2f, "Taunt2", null, AB("Ulti2")),
+            State("Taunt", 1.5f, null, null, AB("Taunt"), Ab2("T2")),
+            State("Taunt2", 1f, null, null, AB("Taunt2")),
+            State("Hit", 0.4f, null, null),
+            State("isEPS", 2f, null, null, AB("isEPS")),
+            State("Down", 1.5f, "GetUp", null, AB("POG")),
+            State("GetUp", 1f, null, null, AB("isEPS2")),
+            State("Pdead", -1f, null, null, AB("Pdead")),
+            State("afterR", 1f, null, null, AB("afterR")),
+            State("isWin", -1f, null, null, AB("isWin")),
+        },
+        ("dieReaction", null, "Pdead"), ("isWin", null, "isWin"), ("isRevive", "Pdead", "afterR"), ("gotPS", null, "isEPS"),
+        ("gotKD", null, "Down"), ("gotHit", null, "Hit"), ("roundkick", null, "RoundKick"), ("Taunt", null, "Taunt"),
+        ("P1", "Idle", "Punch1"), ("P2", "Idle", "Punch2"), ("K1", "Idle", "Kick1"), ("K2", "Idle", "Kick2"),
+        ("Dodge", "Idle", "Dodge"), ("Ulti", "Idle", "Ulti"), ("KJ", "Idle", "Ulti2"));
+
+    /// <summary>While isFight is on, the enemy guards, throws a combo, guards and kicks, over and over.</summary>
+    static readonly AnimatorController EnemyController = Controller(new[]
+        {
+            State("Idle", 0f, null, null),
+            State("Guard", 1.5f, "Ecombo", null),
+            State("Ecombo", 0.6f, "Guard2", HitPlayer, AB("Ecombo")),
+            State("Guard2", 1.5f, "Ekick", null),
+            State("Ekick", 0.7f, null, HitPlayer, AB("Ecombo"), AB("kick")),
+            State("EUlti", 2.5f, null, HitPlayer, AB("EUIdle"), AB("EUlti")),
+            State("Taunt", 1.5f, null, null, AB("Taunt"), Ab2("T2")),
+            State("Hit", 0.4f, null, null),
+            State("Kicked", 0.5f, null, null),
+            State("isPS", 2f, null, null, AB("isPS")),
+            State("isPS2", 2f, null, null, AB("isPS2")),
+            State("Down", 1.5f, "GetUp", null, AB("EOG")),
+            State("GetUp", 1f, null, null, AB("isPS2")),
+            State("dead", -1f, null, null, AB("dead")),
+            State("isFail", -1f, null, null, AB("isFail")),
+            State("afterR", 1f, null, null, AB("afterR")),
+        },
+        ("dieReaction", null, "dead"), ("isFailT", null, "isFail"), ("isRevive", "isFail", "afterR"), ("gotKD", null, "Down"),
+        ("gotPS", null, "isPS"), ("gotPs2", null, "isPS2"), ("gotKicked", null, "Kicked"), ("gotHit", null, "Hit"),
+        ("Ulti", null, "EUlti"), ("Taunt", null, "Taunt"), ("isFight", "Idle", "Guard"));
 }

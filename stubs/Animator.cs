@@ -80,7 +80,7 @@ namespace UnityEngine
                 Enter(controller.states[0]);
             foreach (var (parameter, from, to) in controller.transitions)
             {
-                if (!GetBool(parameter) || (from != null ? from != state.name : state.length < 0))
+                if (!GetBool(parameter) || (to != state.name && (from != null ? from != state.name : state.length < 0)))
                     continue;
                 if (triggers.Contains(parameter))
                     bools[parameter] = false;

@@ -9,12 +9,7 @@ public class MenuTests
 {
     static MainMenuScripting Menu => Scenes.Menu;
 
-    public MenuTests()
-    {
-        Console.SetError(TextWriter.Null);
-        PlayerPrefs.DeleteAll();
-        MainMenuScripting.Music = true;
-    }
+    public MenuTests() => Fresh.Start();
 
     static void Click(params string[] lines)
     {
