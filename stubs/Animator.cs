@@ -95,8 +95,7 @@ namespace UnityEngine
             {
                 var ended = state;
                 Engine.Call(() => ended.atEnd?.Invoke(this));
-                if (state == ended)
-                    Switch(ended.next ?? controller.states[0].name);
+                Switch(ended.next ?? controller.states[0].name);
             }
         }
 
