@@ -259,7 +259,7 @@ public static class Scenes
         Gate(gm.K2B, "HK");
         Gate(gm.PSB, "PS");
         Gate(gm.Canvas, "KJ", "Dodge", "Pause");
-        Gate(gm.MissionPausePanel, "Resume", "Home");
+        Gate(gm.MissionPausePanel, "Resume", "Home", "Retry");
         Gate(gm.RevivePanel, "Revive", "DontRevive");
         Gate(gm.MissionFailPanel, "Home", "Retry", "MoreGames");
         Gate(gm.MissionCompletepanel, "Next", "Home", "Retry", "MoreGames");

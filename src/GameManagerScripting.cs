@@ -322,6 +322,8 @@ public class GameManagerScripting : MonoBehaviour {
 
 		if (btnName == "Retry") {
 
+			// Retry can come from the pause panel, and the time scale outlives the scene load.
+			Time.timeScale = 1f;
 			Application.LoadLevel (Application.loadedLevel);
 
 		}

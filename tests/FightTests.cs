@@ -222,6 +222,9 @@ public class FightTests
         Assert.True(Game.MissionPausePanel.activeSelf);
         Click("Resume");
         Assert.Equal(1f, Time.timeScale);
+        Click("Pause", "Retry");
+        Assert.Equal(1f, Time.timeScale);
+        StartFight();
         Click("Pause", "Home");
         Assert.Equal(0, Application.loadedLevel);
         Assert.True(Scenes.Menu.MainMenuPanel.activeSelf);
