@@ -35,6 +35,6 @@ public class SlowMotion : MonoBehaviour {
     void third()
     {
         Time.timeScale = 1f;
-        Time.fixedDeltaTime = Time.timeScale * 0.01f;
+        Time.fixedDeltaTime = Time.timeScale * 0.02f;
     }
 }
