@@ -153,6 +153,8 @@ public class MainMenuScripting : MonoBehaviour {
         ModelIndex = PlayerPrefs.GetInt("ModelIndex");
         currentPlayer = PlayerPrefs.GetInt("ModelIndex");
         Models.transform.GetChild(ModelIndex).gameObject.SetActive(true);
+        // As in Next, Next is disabled on fighter 6, the last child of Models.
+        NextButton.GetComponent<Button>().interactable = ModelIndex < 6;
         AdsManager.Instance.ShowBannerAtTop();
         AdsManager.Instance.Nativealargedestroy();
     }

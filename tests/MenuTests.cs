@@ -105,6 +105,11 @@ public class MenuTests
         Assert.True(Menu.SelectButton.activeSelf);
         Assert.False(Host.Do("Prev"));
         Assert.Equal(0, PlayerPrefs.GetInt("ModelIndex"));
+
+        PlayerPrefs.SetInt("Models6", 1);
+        PlayerPrefs.SetInt("ModelIndex", 6);
+        Host.Launch();
+        Assert.False(Host.Do("Next"));
     }
 
     [Fact]
