@@ -37,12 +37,12 @@ public class MMHero : MonoBehaviour {
 	void Update()
 	{
 
-		// Despite its name, this rect is the right half of the screen, starting at the middle.
-		var leftArea = new Rect(Screen.width / 2, 0, Screen.width/2, Screen.height);
+		// The right half of the screen, starting at the middle.
+		var rightArea = new Rect(Screen.width / 2, 0, Screen.width/2, Screen.height);
 
 
 
-		if (Input.GetMouseButtonDown(0) && leftArea.Contains(Input.mousePosition))
+		if (Input.GetMouseButtonDown(0) && rightArea.Contains(Input.mousePosition))
 		{
 			Debug.Log("Left!");
 
@@ -62,7 +62,7 @@ public class MMHero : MonoBehaviour {
 
 		// The hero turns only around the Y axis while pressed inside that half; the vertical swipe
 		// is read but not used.
-		if (Input.GetButton("Fire1") && leftArea.Contains(Input.mousePosition))
+		if (Input.GetButton("Fire1") && rightArea.Contains(Input.mousePosition))
 		{
 
 			transform.Rotate(new Vector3(0, h, 0) * Time.deltaTime * speed);
