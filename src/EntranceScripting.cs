@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class EntranceScripting : MonoBehaviour {
 
-	private float Rno;
 	private int Rvalue;
 
 	private Animator anim;
@@ -31,9 +30,7 @@ public class EntranceScripting : MonoBehaviour {
 
 		// Random.Range with int arguments excludes the upper bound, so RandomNo is always 0 to 4
 		// and is re-rolled every frame.
-		Rno = Random.Range (0, 5);
-
-		Rvalue = (int)Rno;
+		Rvalue = Random.Range (0, 5);
 
 
 		anim.SetInteger ("RandomNo", Rvalue);

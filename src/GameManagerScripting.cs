@@ -10,8 +10,6 @@ public class GameManagerScripting : MonoBehaviour {
 	/// </summary>
 	public static bool isFight, isNext, OneTimeRevive, isFail;
 
-	private float Rno,Rno2,RFlagno;
-
 	public int Rvalue,Rvalue2,RFlagV;
 
 	public Image PHealthSlider;
@@ -120,17 +118,11 @@ public class GameManagerScripting : MonoBehaviour {
 
 		// Integer Random.Range excludes the upper bound: flag 0 to 15, Rvalue 0 to 4, Rvalue2 0 to
 		// 5.
-		RFlagno = Random.Range (0, 16);
+		RFlagV = Random.Range (0, 16);
 
-		RFlagV = (int)RFlagno;
+		Rvalue = Random.Range (0, 5);
 
-		Rno = Random.Range (0, 5);
-
-		Rvalue = (int)Rno;
-
-		Rno2 = Random.Range (0, 6);
-
-		Rvalue2 = (int)Rno2;
+		Rvalue2 = Random.Range (0, 6);
 
 		// The player's special button shows only when stamina is exactly full.
 		if (PStaminaSlider.fillAmount == 1) {

@@ -61,7 +61,6 @@ public class MainMenuScripting : MonoBehaviour {
     int firstTime;
     float setflag;
     float setlevel;
-    float Rno;
     int Rvalue;
     public UnityEngine.UI.ScrollRect flagRect;
     public UnityEngine.UI.ScrollRect LevelRect;
@@ -172,8 +171,7 @@ public class MainMenuScripting : MonoBehaviour {
         // The int overload excludes the maximum, so this gives 0 to 7. It is rerolled every frame,
         // and SelectLevel takes whatever value is current at the click. EnemyNames needs at least
         // 8 entries.
-        Rno = Random.Range(0,8);
-        Rvalue = (int)Rno;
+        Rvalue = Random.Range(0,8);
 
         TotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
 		ModelCost.text = ModelsCostInt[ModelIndex].ToString();
