@@ -70,7 +70,7 @@ public class MainMenuScripting : MonoBehaviour {
     /// Moves the level list back to the scroll position saved by SelectLevel. Start calls this 0.2
     /// s after it runs.
     /// </summary>
-    void test()
+    void RestoreLevelScroll()
     {
         LevelRect.GetComponent<ScrollRect>().horizontalNormalizedPosition = PlayerPrefs.GetFloat("LevelValue");
     }
@@ -96,7 +96,7 @@ public class MainMenuScripting : MonoBehaviour {
         Flagno = PlayerPrefs.GetInt("FlagNo");
         flagRect.GetComponent<ScrollRect>().horizontalNormalizedPosition = PlayerPrefs.GetFloat("FlagValue");
         setflag = PlayerPrefs.GetFloat("FlagValue");
-        Invoke("test", 0.2f);
+        Invoke("RestoreLevelScroll", 0.2f);
         PlayerName.text = PlayerPrefs.GetString("Name");
         Nationality.text = PlayerPrefs.GetString("FlagName");
         // Music is static, so the on/off choice carries across scene loads. Sprite 0 is shown for
@@ -527,7 +527,7 @@ public class MainMenuScripting : MonoBehaviour {
 
 
         // Opponent stats per level. Each branch also saves the level list scroll position that
-        // test() restores. Level 19 saves none and keeps the previous value.
+        // RestoreLevelScroll() restores. Level 19 saves none and keeps the previous value.
         if (lvlno == 0)
         {
             currentEStamina = 0.4f;
