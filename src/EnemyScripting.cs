@@ -74,7 +74,7 @@ public class EnemyScripting : MonoBehaviour {
 
         // Regeneration only runs during an active fight; it may overshoot 100 by one frame's gain
         // since the check comes before the add.
-        if (EStamina < 100 && GameManagerScripting.isFight && GameManagerScripting.isFail == false && GameManagerScripting.isComp == false)
+        if (EStamina < ETStamina && GameManagerScripting.isFight && GameManagerScripting.isFail == false && GameManagerScripting.isComp == false)
         {
             // Stamina per second is ten times the menu stamina stat; a stat of 4 refills 40 per
             // second.

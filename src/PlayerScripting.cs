@@ -80,7 +80,7 @@ public class PlayerScripting : MonoBehaviour {
             anim.SetTrigger("isWin");
         }
 
-        if(CStamina < 100 && GameManagerScripting.isFight && !GameManagerScripting.isFail && !GameManagerScripting.isComp)
+        if(CStamina < TStamina && GameManagerScripting.isFight && !GameManagerScripting.isFail && !GameManagerScripting.isComp)
         {
             // Regeneration is stamina × 10 per second. Fighter 0 gets 5 per second, about 20 s
             // from empty to 100.
