@@ -61,8 +61,6 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
-
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.Find(o => o.tag == tag && o.activeInHierarchy);
 
         /// <summary>Calls the method of that name, private ones too, on every script of this object.</summary>
@@ -80,7 +78,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
     }
 
     public class Behaviour : Component
